@@ -68,6 +68,7 @@ public class AdController : MonoBehaviour {
 	IEnumerator CheckADLoading() {
 		while (true) {
 			if (IsADMobReady()) {
+				SetBtnType(2);
 				for (int i = 0; i < btns.Length; i++) {
 					AdBtn ab = btns[i].GetComponent<AdBtn>();
 					if (ab.HasLimit() && ab.HasReachedLimit()) {

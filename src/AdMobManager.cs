@@ -87,6 +87,13 @@ public class AdMobManager : MonoBehaviour {
 	}
 	
 	public void HandleInterstitialClosed(object sender, System.EventArgs args) {
+		GiveReward(currentBtnId);
+		// 次の広告のために準備
+		InitializeInterstitialAd();
+	}
+
+	// Also where an AdColony video that has finished gives its reward.
+	public void GiveReward(int id) {
 		if (sm == null) {
 			sm = FindObjectOfType<StageManager>();
 		}
@@ -94,7 +101,7 @@ public class AdMobManager : MonoBehaviour {
 		sm.ShowAdUI(false);
 
 		// Ids 1 to 3 choose the reward given after the ad closes; any other id gives none.
-		switch (currentBtnId) {
+		switch (id) {
 			case 1:
 				FindObjectOfType<Colorball> ().ChangeStepRandom ();
 				break;
@@ -108,7 +115,5 @@ public class AdMobManager : MonoBehaviour {
 			default:
 				break;
 		}
-		// 次の広告のために準備
-		InitializeInterstitialAd();
 	}
 }
