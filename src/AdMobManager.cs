@@ -83,11 +83,12 @@ public class AdMobManager : MonoBehaviour {
 
 	// check if advertsement ready or not
 	public bool IsAdReady() {
-		return interstitial.IsLoaded();
+		return interstitial != null && interstitial.IsLoaded();
 	}
 	
 	public void HandleInterstitialClosed(object sender, System.EventArgs args) {
 		GiveReward(currentBtnId);
+		interstitial.Destroy();
 		// 次の広告のために準備
 		InitializeInterstitialAd();
 	}

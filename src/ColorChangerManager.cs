@@ -115,6 +115,10 @@ public class ColorChangerManager : MonoBehaviour {
         for (int i = 0; i < allChangers.Length; i++) {
             allChangers[i].setAble();
         }
+        // The pair that updateDisabled is tracking stays disabled.
+        if (disabledChanger != null) {
+            SetPairToUnable(disabledChanger);
+        }
 
         isAllDisabled = false;
     }

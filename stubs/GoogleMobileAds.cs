@@ -22,6 +22,11 @@ namespace GoogleMobileAds.Api {
 		public void LoadAd(AdRequest request) { requested = true; }
 		public bool IsLoaded() { return requested && offered; }
 
+		public void Destroy() {
+			requested = false;
+			AdClosed = null;
+		}
+
 		public void Show() {
 			requested = false;
 			AdClosed?.Invoke(this, EventArgs.Empty);

@@ -72,6 +72,16 @@ public class AdTests : SceneTest {
 	}
 
 	[Fact]
+	public void PanelOpenedBeforeTheAdManagerStartsWaitsForItsAd() {
+		s = GameScene.Build();
+		AdColony.offered = false;
+		s.stage.ShowAdUI(true);
+		Assert.True(s.loadingText.activeSelf);
+		Host.Frame(3f);
+		AssertButtons(2, true);
+	}
+
+	[Fact]
 	public void AdMobRewardHidesThePanelGivesTheRewardAndLoadsTheNextAd() {
 		Host.Set(s.stage, "isWFS", true);
 		AdColony.offered = false;
