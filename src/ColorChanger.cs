@@ -84,15 +84,15 @@ public class ColorChanger : MonoBehaviour {
 	private void SetUnableParticleLine (GameObject effect) {
 		switch (kind) {
 			case LineKind.Straight:
-				effect.gameObject.GetComponent<InkEffectAnimation>().FadeoutAnimation();
+				effect.GetComponent<InkEffectAnimation>().FadeoutAnimation();
 				break;
 			case LineKind.Circle:
-				effect.gameObject.GetComponent<InkEffectCircleAnimation>().ToggleDisplayInkCircle("hide");
+				effect.GetComponent<InkEffectCircleAnimation>().ToggleDisplayInkCircle("hide");
 				break;
             // Quarter and Half curves share the same trail fader.
             case LineKind.Quarter:
 			case LineKind.Half:
-				effect.gameObject.GetComponent<CurveInk>().SetCurveTrailFader("hide");
+				effect.GetComponent<CurveInk>().SetCurveTrailFader("hide");
 				break;
 		}
 	}
@@ -100,14 +100,14 @@ public class ColorChanger : MonoBehaviour {
     private void SetAbleParticleLine (GameObject effect) {
 		switch (kind) {
 			case LineKind.Straight:
-				effect.gameObject.GetComponent<InkEffectAnimation>().FadeInAnimation();
+				effect.GetComponent<InkEffectAnimation>().FadeInAnimation();
 				break;
 			case LineKind.Circle:
-				effect.gameObject.GetComponent<InkEffectCircleAnimation>().ToggleDisplayInkCircle("show");
+				effect.GetComponent<InkEffectCircleAnimation>().ToggleDisplayInkCircle("show");
 				break;
             case LineKind.Quarter:
 			case LineKind.Half:
-				effect.gameObject.GetComponent<CurveInk>().SetCurveTrailFader("show");
+				effect.GetComponent<CurveInk>().SetCurveTrailFader("show");
 				break;
 		}
 	}

@@ -29,7 +29,7 @@ public class ColorChangerManager : MonoBehaviour {
     // すべての変更器を変更する
     public void ChangeAllChargerColor(string color) {
 		// Only type 1 changers are recoloured; their particle colours change to match.
-		ColorChanger[] changers = FindObjectsOfType<ColorChanger>() as ColorChanger[];
+		ColorChanger[] changers = FindObjectsOfType<ColorChanger>();
 		Color effectColor = ColorManager.getInstance.getChangerColor(color, "effect");
 		Color rippleColor = ColorManager.getInstance.getChangerColor(color, "ripple");
 		foreach (ColorChanger c in changers) {
@@ -51,7 +51,7 @@ public class ColorChangerManager : MonoBehaviour {
 
     // すべての超変更器のメインカラーを変更する
     public void ChangeAllSuperChangerColor(string color) {
-        ColorChangerSuper[] superChangers = FindObjectsOfType<ColorChangerSuper>() as ColorChangerSuper[];
+        ColorChangerSuper[] superChangers = FindObjectsOfType<ColorChangerSuper>();
         Color effectColor = ColorManager.getInstance.getChangerColor(color, "effect");
         Color rippleColor = ColorManager.getInstance.getChangerColor(color, "ripple");
         foreach (ColorChangerSuper c in superChangers) {
@@ -66,7 +66,7 @@ public class ColorChangerManager : MonoBehaviour {
 	private void ChangeEffectColor (Transform t, Color effectColor, Color rippleColor) {
 		foreach (Transform child in t) {
 			if (child.CompareTag("inkEffectNormal")) {
-				Transform effect = child.FindChild("Effect") as Transform;
+				Transform effect = child.FindChild("Effect");
 				ParticleSystem main = effect.GetComponent<ParticleSystem>();
 				// Keeps the existing alpha so only the hue changes and fade state is kept.
 				float startA = main.startColor.a;
@@ -107,7 +107,7 @@ public class ColorChangerManager : MonoBehaviour {
 
         // Captures changers at start; ones created during the wait are not enabled again by this
         // loop.
-        ColorChanger[] allChangers = FindObjectsOfType<ColorChanger>() as ColorChanger[];
+        ColorChanger[] allChangers = FindObjectsOfType<ColorChanger>();
         for (int i = 0; i < allChangers.Length; i++) {
             allChangers[i].setUnable();
         }
