@@ -99,10 +99,10 @@ public class ColorChangerManager : MonoBehaviour {
         if (isAllDisabled) {
             return;
         }
-        StartCoroutine(DisableChargerCoroutine(time));
+        StartCoroutine(DisableChangerCoroutine(time));
     }
 
-    private IEnumerator DisableChargerCoroutine (float time) {
+    private IEnumerator DisableChangerCoroutine (float time) {
         isAllDisabled = true;
 
         // Captures changers at start; ones created during the wait are not enabled again by this
